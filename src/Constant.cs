@@ -148,6 +148,16 @@ public enum GoodsType
 }
 
 /// <summary>
+/// 宝箱编号，数值就是 ChestPanel.boxes 的下标
+/// </summary>
+public enum BoxID
+{
+    Box1 = 0,
+    Box2 = 1,
+    Box3 = 2,
+}
+
+/// <summary>
 /// Explicit numbers from 0 to 4; keep them when reordering.
 /// </summary>
 public enum FoodType

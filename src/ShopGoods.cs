@@ -69,7 +69,7 @@ public enum ShopType
     Bar = 1,
     Food = 2,
 }
-public enum GoodsType
+public enum ShopGoodsType
 {
     None = 0,
     knifeOrdunary = 1,
