@@ -27,6 +27,7 @@ public class SDKManager : MonoSingleton<SDKManager>
 
     public void WatchAds()
     {
+        AdvertisementManager.instance.WatchVideo(GetAdsAward);
     }
 
     public void GetAdsAward()

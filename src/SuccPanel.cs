@@ -164,6 +164,22 @@ public class SuccPanel : BaseUI
             if (!isAwark)
             {
                 EventCenter.Broadcast(EventDefine.OpenMenuPanel, true);
+            }else
+            {
+                isAwark = false;
+                MonoSingleton<TimeSvc>.Instance.AddTimeTask((int temp) =>
+                {
+                    EventCenter.Broadcast(EventDefine.OpenGoldPanel, true);
+                    EventCenter.Broadcast(EventDefine.OpenAwarkPanel, true);
+                    // The track is cleared 700 ms after the award panel opens.
+                    for (int i = 0; i < prizes.Length; i++)
+                    {
+                        prizes[i].isAcquire = false;
+                        prizes[i].CurrentAcquire();
+                    }
+                }, 700, PETimeUnit.Millisecond, 1);
+            }
+            {
                 int n = MonoSingleton<GameRoot>.Instance.GetPlayerData().GameLevel;
                 // The level here is already raised. Unlock levels are 2, 3, 12, 22, 32 and so on;
                 // n == 2 is also covered by n % 10 == 2.
@@ -212,20 +228,6 @@ public class SuccPanel : BaseUI
                     }
                     
                 }
-            }else
-            {
-                isAwark = false;
-                MonoSingleton<TimeSvc>.Instance.AddTimeTask((int temp) =>
-                {
-                    EventCenter.Broadcast(EventDefine.OpenGoldPanel, true);
-                    EventCenter.Broadcast(EventDefine.OpenAwarkPanel, true);
-                    // The track is cleared 700 ms after the award panel opens.
-                    for (int i = 0; i < prizes.Length; i++)
-                    {
-                        prizes[i].isAcquire = false;
-                        prizes[i].CurrentAcquire();
-                    }
-                }, 700, PETimeUnit.Millisecond, 1);
             }
             
         }, 1000, PETimeUnit.Millisecond, 1);

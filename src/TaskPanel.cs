@@ -126,7 +126,8 @@ public class TaskPanel : BaseUI
         }
         else
         {
-            TaskData td1 = new TaskData(GetTaskConfigList().id, GetTaskConfigList().TaskTotal, 0, GetTaskConfigList().TaskAwark, GetTaskConfigList().TaskDetails);
+            TaskConfig taskConfig = GetTaskConfigList();
+            TaskData td1 = new TaskData(taskConfig.id, taskConfig.TaskTotal, 0, taskConfig.TaskAwark, taskConfig.TaskDetails);
             td = RandTD(td1);
         }
         return td;

@@ -1,0 +1,50 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The tests' one set-up: a fresh save folder and the game started by host/'s code, then driven
+/// with the input the typed commands give.
+/// </summary>
+public static class Play
+{
+    public static string Boot(int seed = 1)
+    {
+        Engine.Reset();
+        ((IDictionary)typeof(EventCenter).GetField("m_EventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        Debug.errors.Clear();
+        Debug.output = TextWriter.Null;
+        UnityEngine.Random.InitState(seed);
+        string dir = Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
+        Application.persistentDataPath = dir;
+        GameScenes.Boot();
+        Player.Frames(2);
+        return dir;
+    }
+
+    public static T Get<T>(string path) => Player.Find(path).GetComponent<T>();
+    public static bool Shown(string path) => Player.Find(path) != null;
+
+    /// <summary>What rides toward the knife: (tag, distance), nearest first.</summary>
+    public static (string tag, float d)[] Ahead()
+    {
+        Transform knife = GameObject.Find("Knife").transform;
+        return GameObject.Find("Ground").transform.Cast<Transform>()
+            .Select(t => (tag: t.tag == "Untagged" && t.childCount > 0 ? t.GetChild(0).tag : t.tag, d: t.position.z - knife.position.z))
+            .Where(x => x.d > -1).OrderBy(x => x.d).ToArray();
+    }
+
+    /// <summary>A careful player: holds the press while food is at the knife and no board is near.</summary>
+    public static void PlayUntil(System.Func<bool> done, int frames = 3000)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            var ahead = Ahead();
+            bool board = ahead.Any(x => x.tag.EndsWith("_board") && x.d < 3.5f);
+            bool food = ahead.Any(x => x.tag == "slices" && x.d < 2.5f);
+            if (food && !board) Player.Press(1); else Player.Frames(1);
+        }
+    }
+}
