@@ -54,9 +54,10 @@ public static class Player
         return go != null && go.activeInHierarchy ? go : null;
     }
 
-    public static bool Click(string path)
+    public static bool Click(string path) => Click(Find(path));
+
+    public static bool Click(GameObject go)
     {
-        GameObject go = Find(path);
         IPointerClickHandler[] handlers = go == null ? new IPointerClickHandler[0] : go.GetComponents<IPointerClickHandler>();
         var data = new PointerEventData(EventSystem.current) { position = Centre(), pressPosition = Centre() };
         foreach (IPointerClickHandler h in handlers) h.OnPointerClick(data);

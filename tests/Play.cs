@@ -1,43 +1,63 @@
+using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
-/// The tests' one set-up: a fresh save folder and the game started by host/'s code, then driven
-/// with the input the typed commands give.
+/// The tests' one set-up: a save folder and the game started by host/'s code, then driven with
+/// the input the typed commands give.
 /// </summary>
 public static class Play
 {
-    public static string Boot(int seed = 1)
+    /// <summary>Starts the game on a fresh save folder, or restarts it on the given one.</summary>
+    public static string Boot(string dir = null, int seed = 1)
     {
         Engine.Reset();
         ((IDictionary)typeof(EventCenter).GetField("m_EventTable", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Debug.errors.Clear();
         Debug.output = TextWriter.Null;
         UnityEngine.Random.InitState(seed);
-        string dir = Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
-        Application.persistentDataPath = dir;
+        Application.persistentDataPath = dir ?? Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
         GameScenes.Boot();
         Player.Frames(2);
-        return dir;
+        return Application.persistentDataPath;
     }
 
-    public static T Get<T>(string path) => Player.Find(path).GetComponent<T>();
+    public static void Seconds(float s) => Player.Frames((int)Math.Ceiling(s / Engine.FrameTime) + 1);
+    public static void Click(string path) => Assert.True(Player.Click(path), "nothing to click at " + path);
     public static bool Shown(string path) => Player.Find(path) != null;
+    public static T Get<T>(string path) => Player.Find(path).GetComponent<T>();
+    public static string Text(string path) => Get<UnityEngine.UI.Text>(path).text;
+    public static int Coins => AssetsManager.ReadPlayerData().Golds;
+
+    public static void Save(Action<PlayerData> change)
+    {
+        PlayerData data = AssetsManager.ReadPlayerData();
+        change(data);
+        AssetsManager.SavePlayerData(data);
+    }
+
+    public static void Shop(Action<ShopData> change)
+    {
+        ShopData data = AssetsManager.ReadShopData();
+        change(data);
+        AssetsManager.SaveShopData(data);
+    }
 
     /// <summary>What rides toward the knife: (tag, distance), nearest first.</summary>
     public static (string tag, float d)[] Ahead()
     {
-        Transform knife = GameObject.Find("Knife").transform;
+        Transform knife = UnityEngine.Object.FindObjectOfType<Cut>().transform;
         return GameObject.Find("Ground").transform.Cast<Transform>()
             .Select(t => (tag: t.tag == "Untagged" && t.childCount > 0 ? t.GetChild(0).tag : t.tag, d: t.position.z - knife.position.z))
             .Where(x => x.d > -1).OrderBy(x => x.d).ToArray();
     }
 
     /// <summary>A careful player: holds the press while food is at the knife and no board is near.</summary>
-    public static void PlayUntil(System.Func<bool> done, int frames = 3000)
+    public static void PlayUntil(Func<bool> done, int frames = 3000)
     {
         for (int i = 0; i < frames && !done(); i++)
         {
@@ -46,5 +66,6 @@ public static class Play
             bool food = ahead.Any(x => x.tag == "slices" && x.d < 2.5f);
             if (food && !board) Player.Press(1); else Player.Frames(1);
         }
+        Assert.True(done(), "the level did not end");
     }
 }
