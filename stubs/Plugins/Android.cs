@@ -36,7 +36,6 @@ namespace UnityEngine
         }
 
         public void SetStatic<T>(string fieldName, T value) => javaClass.GetField(fieldName).SetValue(null, value);
-        public T GetStatic<T>(string fieldName) => (T)javaClass.GetField(fieldName).GetValue(null);
     }
 }
 

@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public class Tween { internal bool autoKill = true; internal virtual bool Tick(float dt) => false; }
+    public class Tween { internal virtual bool Tick(float dt) => false; }
     public class Sequence : Tween { }
 
     public class Tweener : Tween
@@ -54,7 +54,7 @@ namespace DG.Tweening
     {
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) => DOTween.Add(new Tweener(target, endValue, duration, false));
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration) => DOTween.Add(new Tweener(target, endValue, duration, true));
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
+        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween => t;
     }
 }
 
@@ -106,10 +106,9 @@ namespace MoreMountains.NiceVibrations
     public static class MMVibrationManager
     {
         public static int vibrations;
-        public static bool hapticsReady;
         public static void Vibrate() { vibrations++; Debug.Log("vibrate"); }
-        public static void iOSInitializeHaptics() => hapticsReady = true;
-        public static void iOSReleaseHaptics() => hapticsReady = false;
+        public static void iOSInitializeHaptics() { }
+        public static void iOSReleaseHaptics() { }
     }
 }
 

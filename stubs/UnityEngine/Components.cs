@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
     }
 
@@ -52,11 +51,10 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying;
-        public float simulatedTime;
         public Color startColor = Color.white;
         public MainModule main => new MainModule(this);
         public void Play() => isPlaying = true;
-        public void Simulate(float t) => simulatedTime = t;
+        public void Simulate(float t) { }
 
         public struct MainModule
         {

@@ -48,7 +48,6 @@ namespace UnityEngine
             if (scenes.TryGetValue(op.sceneName, out Action build)) Build(build);
             else Debug.LogError("Scene '" + op.sceneName + "' is not registered");
             op.progress = 1f;
-            op.isDone = true;
         }
 
         /// <summary>Ends every object, DontDestroyOnLoad ones too, and all pending work.</summary>
@@ -65,7 +64,6 @@ namespace UnityEngine
         public static void Step()
         {
             Time.frameCount++;
-            Time.deltaTime = FrameTime;
             Time.time += FrameTime;
             foreach (AsyncOperation op in pendingLoads.ToList()) { pendingLoads.Remove(op); LoadNow(op); }
 

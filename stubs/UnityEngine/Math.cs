@@ -81,8 +81,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
-        public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-        public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Abs(float v) => Math.Abs(v);
     }
 
@@ -94,7 +92,6 @@ namespace UnityEngine
         /// <summary>Integers: max excluded (min when max &lt;= min). Floats: both ends included.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-        public static float value => (float)rng.NextDouble();
 
         public static Vector3 insideUnitSphere
         {

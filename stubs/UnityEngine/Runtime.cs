@@ -10,8 +10,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float deltaTime { get; internal set; } = Engine.FrameTime;
-        public static float fixedDeltaTime => Engine.FrameTime;
+        public static float deltaTime => Engine.FrameTime;
         public static int frameCount { get; internal set; }
     }
 

@@ -118,16 +118,11 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position;
         public Vector2 pressPosition;
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public PointerEventData(EventSystem eventSystem) { }
     }
 
     public struct RaycastResult
@@ -152,7 +147,6 @@ namespace UnityEngine
         internal readonly string sceneName;
         internal AsyncOperation(string sceneName) { this.sceneName = sceneName; }
         public float progress { get; internal set; }
-        public bool isDone { get; internal set; }
     }
 }
 
