@@ -113,6 +113,7 @@ public static class Player
             if (!child.gameObject.activeSelf) continue;
             string at = path + child.name;
             if (child.GetComponent<Text>() is Text text && text.text != "") items.Add($"{at}=\"{text.text.Replace("\n", " ")}\"");
+            if (child.GetComponent<Image>() is Image image && image.sprite != null) items.Add($"{at}=<{image.sprite.name}>");
             if (child.GetComponent<Toggle>() is Toggle toggle) items.Add($"[{at} {(toggle.isOn ? "on" : "off")}{(toggle.interactable ? "" : " locked")}]");
             else if (child.GetComponent<IPointerClickHandler>() != null) items.Add($"[{at}]");
             else if (child.GetComponent<IDragHandler>() != null) items.Add($"<drag {at}>");
