@@ -93,18 +93,21 @@ public static class Player
                 if (items.Count > 0 || panel.GetComponent<BaseUI>() != null) sb.AppendLine(panel.name + ": " + string.Join(" | ", items));
             }
         }
-        GameObject ground = GameObject.Find("Ground");
-        if (cut != null && ground != null)
-        {
-            var ahead = ground.transform.Cast<Transform>()
-                .Select(t => (t, d: t.position.z - cut.transform.position.z)).Where(x => x.d > -1).OrderBy(x => x.d).Take(6)
-                .Select(x => $"{x.t.name.Replace("(Clone)", "")} [{Tag(x.t)}] {x.d:F1}");
-            sb.AppendLine("ahead of the knife: " + string.Join(" | ", ahead));
-        }
+        if (cut != null)
+            sb.AppendLine("ahead of the knife: " + string.Join(" | ", Ahead().Take(6).Select(x => $"{x.item.name.Replace("(Clone)", "")} [{x.tag}] {x.d:F1}")));
         return sb.ToString().TrimEnd();
     }
 
-    static string Tag(Transform t) => t.tag == "Untagged" && t.childCount > 0 ? t.GetChild(0).tag : t.tag;
+    /// <summary>What rides the conveyor toward the knife, nearest first: a food shows its slices' tag.</summary>
+    public static (Transform item, string tag, float d)[] Ahead()
+    {
+        Cut cut = Object.FindObjectOfType<Cut>();
+        GameObject ground = GameObject.Find("Ground");
+        if (cut == null || ground == null) return new (Transform, string, float)[0];
+        return ground.transform.Cast<Transform>()
+            .Select(t => (item: t, tag: t.tag == "Untagged" && t.childCount > 0 ? t.GetChild(0).tag : t.tag, d: t.position.z - cut.transform.position.z))
+            .Where(x => x.d > -1).OrderBy(x => x.d).ToArray();
+    }
 
     static void Describe(Transform t, string path, List<string> items)
     {

@@ -307,8 +307,7 @@ public class JobTests
     [Fact]
     public void J17_ShopData_FirstRunDefaults_AndRoundTrip()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
-        Application.persistentDataPath = dir;
+        string dir = Play.FreshSaves();
 
         ShopData first = AssetsManager.ReadShopData();
         Assert.True(File.Exists(Path.Combine(dir, "StreamingFile", "ShopData.json.txt")));

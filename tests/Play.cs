@@ -20,11 +20,15 @@ public static class Play
         Debug.errors.Clear();
         Debug.output = TextWriter.Null;
         UnityEngine.Random.InitState(seed);
-        Application.persistentDataPath = dir ?? Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
+        if (dir == null) FreshSaves();
+        else Application.persistentDataPath = dir;
         GameScenes.Boot();
         Player.Frames(2);
         return Application.persistentDataPath;
     }
+
+    /// <summary>Points the save folder at a new, empty one.</summary>
+    public static string FreshSaves() => Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
 
     public static void Seconds(float s) => Player.Frames((int)Math.Ceiling(s / Engine.FrameTime) + 1);
     public static void Click(string path) => Assert.True(Player.Click(path), "nothing to click at " + path);
@@ -47,21 +51,12 @@ public static class Play
         AssetsManager.SaveShopData(data);
     }
 
-    /// <summary>What rides toward the knife: (tag, distance), nearest first.</summary>
-    public static (string tag, float d)[] Ahead()
-    {
-        Transform knife = UnityEngine.Object.FindObjectOfType<Cut>().transform;
-        return GameObject.Find("Ground").transform.Cast<Transform>()
-            .Select(t => (tag: t.tag == "Untagged" && t.childCount > 0 ? t.GetChild(0).tag : t.tag, d: t.position.z - knife.position.z))
-            .Where(x => x.d > -1).OrderBy(x => x.d).ToArray();
-    }
-
     /// <summary>A careful player: holds the press while food is at the knife and no board is near.</summary>
     public static void PlayUntil(Func<bool> done, int frames = 3000)
     {
         for (int i = 0; i < frames && !done(); i++)
         {
-            var ahead = Ahead();
+            var ahead = Player.Ahead();
             bool board = ahead.Any(x => x.tag.EndsWith("_board") && x.d < 3.5f);
             bool food = ahead.Any(x => x.tag == "slices" && x.d < 2.5f);
             if (food && !board) Player.Press(1); else Player.Frames(1);

@@ -157,7 +157,7 @@ public class RuleTests
         var generator = Object.FindObjectOfType<Generator>();
         generator.boardsPfb[1] = generator.boardsPfb[0];
         Animator animator = cut.GetComponent<Animator>();
-        Play.PlayUntil(() => Play.Ahead().Any(x => x.tag == "normal_board" && x.d < 2.5f));
+        Play.PlayUntil(() => Player.Ahead().Any(x => x.tag == "normal_board" && x.d < 2.5f));
         cut.combo = 6000;
         for (int i = 0; i < 20 && !animator.GetBool("isCutNormalBoard"); i++) Player.Press(1);
         Assert.True(animator.GetBool("isCutNormalBoard"));
@@ -241,8 +241,7 @@ public class RuleTests
     [Fact]
     public void Saves_FirstRunDefaults_RoundTrips_AndTheConfigs()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "cut-tests-" + Path.GetRandomFileName());
-        Application.persistentDataPath = dir;
+        string dir = Play.FreshSaves();
         PlayerData player = AssetsManager.ReadPlayerData();
         Assert.Equal("1-1-0-2000-knife1-", player.ToString());
         player.Golds = 7; player.Knife = "knife100";

@@ -145,16 +145,15 @@ namespace UnityEngine
         {
             get
             {
-                if (!activeSelfField || destroyed) return false;
-                Transform parent = transform.parent;
-                return parent == null ? !isAsset : parent.gameObject.activeInHierarchy;
+                return activeSelfField && !destroyed && parentActive;
             }
         }
+
+        bool parentActive => transform.parent == null ? !isAsset : transform.parent.gameObject.activeInHierarchy;
 
         public void SetActive(bool value)
         {
             if (activeSelfField == value) return;
-            bool parentActive = transform.parent == null ? !isAsset : transform.parent.gameObject.activeInHierarchy;
             if (!value && parentActive) Engine.Deactivate(this);
             activeSelfField = value;
             if (value && parentActive && !Engine.loading) Engine.Activate(this);
