@@ -48,10 +48,18 @@ public static class Player
     /// <summary>An active object by a path whose first name is searched for: "ShopBtn", "KnifeOrdunary/UnlockBtn".</summary>
     public static GameObject Find(string path)
     {
-        string[] parts = path.Split('/', 2);
+        string[] parts = path.Split('/');
         GameObject go = GameObject.Find(parts[0]);
-        if (go != null && parts.Length > 1) go = go.transform.Find(parts[1])?.gameObject;
-        return go != null && go.activeInHierarchy ? go : null;
+        return go == null ? null : Reach(go.transform, parts, 1);
+    }
+
+    // Goes on through each child of the next name in turn: the first active object at the path's end.
+    static GameObject Reach(Transform t, string[] parts, int next)
+    {
+        if (next == parts.Length) return t.gameObject.activeInHierarchy ? t.gameObject : null;
+        foreach (Transform child in t)
+            if (child.name == parts[next] && Reach(child, parts, next + 1) is GameObject found) return found;
+        return null;
     }
 
     public static bool Click(string path) => Click(Find(path));

@@ -257,7 +257,7 @@ public class JobTests
         string dir = Play.Boot();
         Assert.Equal(3, AssetsManager.GetTaskDatas().Select(t => t.TaskID).Distinct().Count());
         Play.Save(p => { p.GameLevel = 2; p.Task = 5; });
-        AssetsManager.SaveTaskDatas(new[] { new TaskData(6, 100, 99, 50, "切100片食物"), new TaskData(0, 3, 0, 50, "通关3次"), new TaskData(3, 1, 0, 50, "达成1次5倍连击") }.ToList());
+        AssetsManager.SaveTaskDatas(new[] { new TaskData(0, 3, 0, 50, "通关3次"), new TaskData(6, 100, 99, 50, "切100片食物"), new TaskData(3, 1, 0, 50, "达成1次5倍连击") }.ToList());
         Play.Boot(dir);
         Play.Seconds(0.5f);
         Assert.True(Play.Shown("TaskPanel"));
@@ -265,7 +265,8 @@ public class JobTests
         TaskTool slices = Slot(6);
 
         EventCenter.Broadcast(EventDefine.GameOverData, 1, 1);
-        Assert.True(Player.Click(slices.transform.Find("Awarkbtn").gameObject));
+        Assert.Contains("[BG/TaskCon/Task(Clone)/Awarkbtn]", Player.Show());
+        Play.Click("TaskPanel/BG/TaskCon/Task(Clone)/Awarkbtn");
         Assert.Equal(2050, Play.Coins);
         Assert.Equal(0f, slices.transform.Find("TaskProgress/CurProgress").GetComponent<Image>().fillAmount);
         var saved = AssetsManager.GetTaskDatas();
