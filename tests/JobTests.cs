@@ -56,7 +56,14 @@ public class JobTests
         Assert.False(Play.Shown("ShowLosePanel"));
         Assert.True(Play.Shown("MenuPanel"));
         Assert.NotSame(generator, Object.FindObjectOfType<Generator>());
-        Assert.Empty(Debug.errors);
+
+        // Retried at once: the lost level's last splashes die with its scene and stay out of the pool.
+        Cut cut = Object.FindObjectOfType<Cut>();
+        int Slices() => (int)typeof(Cut).GetField("sliceCutted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cut);
+        Player.Press(1);
+        Play.PlayUntil(() => Slices() >= 3);
+        Assert.Equal(8 * Slices(), GameRoot.Instance.curScore);
+        Assert.All(Debug.errors, e => Assert.StartsWith("UnityEngine.MissingReferenceException", e));
     }
 
     [Fact]

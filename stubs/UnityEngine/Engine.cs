@@ -177,7 +177,7 @@ namespace UnityEngine
                 if (b.awoken) Call(b, "OnDestroy");
             go.transform.Detach();
             roots.Remove(go);
-            foreach (Component part in all) { part.destroyed = true; part.gameObject.destroyed = true; }
+            foreach (Component part in all) { part.destroyed = true; part.gameObjectField.destroyed = true; }
         }
 
         /// <summary>Calls a method by name, private ones and those of base classes too.</summary>

@@ -24,7 +24,14 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => id;
-        public override string ToString() => name;
+        public override string ToString() => destroyed ? "null" : name;
+
+        // As in Unity, the members that scripts call on a destroyed object throw; the stand-ins'
+        // own bookkeeping reads the fields instead.
+        internal void Alive()
+        {
+            if (destroyed) throw new MissingReferenceException("The " + GetType().Name + " has been destroyed but is still being accessed.");
+        }
 
         public static T Instantiate<T>(T original) where T : Object => Clone(original, null, true, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, false, null);
@@ -138,14 +145,15 @@ namespace UnityEngine
             Engine.roots.Add(this);
         }
 
-        public Transform transform => (Transform)components[0];
+        public Transform transform { get { Alive(); return (Transform)components[0]; } }
         public GameObject gameObject => this;
-        public bool activeSelf => activeSelfField;
+        public bool activeSelf { get { Alive(); return activeSelfField; } }
         public bool activeInHierarchy
         {
             get
             {
-                return activeSelfField && !destroyed && parentActive;
+                Alive();
+                return activeSelfField && parentActive;
             }
         }
 
@@ -153,6 +161,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            Alive();
             if (activeSelfField == value) return;
             if (!value && parentActive) Engine.Deactivate(this);
             activeSelfField = value;
@@ -162,6 +171,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
         {
+            Alive();
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
@@ -171,14 +181,16 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            Alive();
             foreach (Component c in components) if (c is T t && !c.destroyed) return t;
             return default;
         }
-        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T[] GetComponents<T>() { Alive(); return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
+            Alive();
             var found = new List<T>();
             Collect(this, includeInactive, found);
             return found.ToArray();
@@ -209,7 +221,7 @@ namespace UnityEngine
     public class Component : Object
     {
         [NonSerialized] internal GameObject gameObjectField;
-        public GameObject gameObject { get => gameObjectField; internal set => gameObjectField = value; }
+        public GameObject gameObject { get { Alive(); return gameObjectField; } internal set => gameObjectField = value; }
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
@@ -242,6 +254,11 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public static void print(object message) => Debug.Log(message);
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public sealed class Coroutine
