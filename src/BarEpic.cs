@@ -37,15 +37,15 @@ public class BarEpic : ShopGoods
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (sd.NoBar3.Count == 1)
-        {
-            HideBtns(false);
-        }
         //看到底有没有1000金币，没有的话提示
         if (AssetsManager.ReadPlayerData().Golds < 1000)
         {
             MonoSingleton<HintLogUtil>.Instance.OpenHintBox("金币不足！");
             return;
+        }
+        if (sd.NoBar3.Count == 1)
+        {
+            HideBtns(false);
         }
         // NoBar3 must not be empty here: Random.Range(0, 0) returns 0, and NoBar3[0] would be out
         // of range.

@@ -44,17 +44,16 @@ public class BarRare : ShopGoods
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
+        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        {
+            HintLogUtil.Instance.OpenHintBox("金币不足！");
+            return;
+        }
         // With only one bar left, this click can take the last one, so the buttons are hidden
         // before the purchase goes ahead.
         if (sd.NoBar2.Count == 1)
         {
             HideBtns(false);
-        }
-
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
-        {
-            HintLogUtil.Instance.OpenHintBox("金币不足！");
-            return;
         }
 
         int index;

@@ -72,15 +72,15 @@ public class FoodSweet : ShopGoods {
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        // With one food left, this click can take it, so the buttons are hidden first.
-        if (sd.NoFood4.Count == 1)
-        {
-            HideBtns(false);
-        }
         if (AssetsManager.ReadPlayerData().Golds < 500)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
+        }
+        // With one food left, this click can take it, so the buttons are hidden first.
+        if (sd.NoFood4.Count == 1)
+        {
+            HideBtns(false);
         }
 
         int index;

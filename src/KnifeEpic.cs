@@ -41,16 +41,15 @@ public class KnifeEpic : ShopGoods {
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        // With one knife left, this click can take it, so the buttons are hidden first.
-        if (sd.NoKnifes3.Count == 1)
-        {
-            HideBtns(false);
-        }
-
         if (AssetsManager.ReadPlayerData().Golds < 1000)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
+        }
+        // With one knife left, this click can take it, so the buttons are hidden first.
+        if (sd.NoKnifes3.Count == 1)
+        {
+            HideBtns(false);
         }
 
         int index;

@@ -50,11 +50,6 @@ public class KnifeOrdunary : ShopGoods
     {
         sd = AssetsManager.ReadShopData();
 
-        if (sd.NoKnifes1.Count == 1)
-        {
-            HideBtns();
-        }
-
         if (AssetsManager.ReadPlayerData().Golds < 1000)
         {
             //金币不足提示框
@@ -62,6 +57,10 @@ public class KnifeOrdunary : ShopGoods
         }
         else
         {
+            if (sd.NoKnifes1.Count == 1)
+            {
+                HideBtns();
+            }
             // The int overload of Random.Range excludes the upper bound, so with 8 locked knives
             // index is 0..7.
             int index = UnityEngine.Random.Range(0, sd.NoKnifes1.Count);

@@ -52,11 +52,6 @@ public class KnifeSurvival : ShopGoods
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (sd.NoKnifes2.Count == 1)
-        {
-            HideBtns();
-        }
-
         if (AssetsManager.ReadPlayerData().Golds < 1000)
         {
             //金币不足提示框
@@ -64,6 +59,10 @@ public class KnifeSurvival : ShopGoods
         }
         else
         {
+            if (sd.NoKnifes2.Count == 1)
+            {
+                HideBtns();
+            }
             // The int overload of Random.Range excludes the upper bound, so with 9 locked knives
             // index is 0..8.
             int index = UnityEngine.Random.Range(0, sd.NoKnifes2.Count);
