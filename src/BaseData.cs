@@ -351,8 +351,7 @@ public class ShopData
 
     #region 背景
     /// <summary>
-    /// Only Scenes and NoScenes are created in the constructor; Scenes1, NoScenes1, Scenes2 and
-    /// NoScenes2 stay null.
+    /// Scenes and NoScenes are the totals that RefreshScenes rebuilds from groups 1 and 2.
     /// </summary>
     public List<int> Scenes { get; set; }
     public List<int> NoScenes { get; set; }
@@ -511,6 +510,11 @@ public class ShopData
         // Scene 300 starts owned.
         Scenes.Add(300);
         NoScenes = new List<int>();
+        // Group 1 holds the owned scene too, so RefreshScenes keeps it.
+        Scenes1 = new List<int>(Scenes);
+        NoScenes1 = new List<int>();
+        Scenes2 = new List<int>();
+        NoScenes2 = new List<int>();
         #endregion
 
         // Only the food totals are built here, which sets ToUnlockFood to 203; Knifes, NoKnifes,

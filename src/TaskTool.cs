@@ -58,10 +58,11 @@ public class TaskTool : MonoBehaviour
         }
         
             // After 800 ms, when the 0.3 s scatter has long finished, the coins fly off.
+            // MoveDes receives a copy of this batch, so a later InitCoin can't swap it out.
+            List<GameObject> batch = new List<GameObject>(Coins);
             MonoSingleton<TimeSvc>.Instance.AddTimeTask((tid) =>
             {
-                // MoveDes receives the live Coins list, not a copy.
-                MoveDes(Coins);
+                MoveDes(batch);
 
             }, 800, PETimeUnit.Millisecond, 1);
 

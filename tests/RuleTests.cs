@@ -32,6 +32,10 @@ public class RuleTests
         OwnAllFoods(shop);
         Assert.Empty(shop.NoFood);
         Assert.Equal(232, shop.ToUnlockFood);
+
+        shop.RefreshScenes2(301);
+        shop.RefreshScenes(0);
+        Assert.Equal(new[] { 300, 301 }, shop.Scenes);
     }
 
     [Fact]
@@ -134,6 +138,13 @@ public class RuleTests
             Assert.Equal(ids.OrderBy(id => id), GameObject.Find("TaskCon").GetComponentsInChildren<TaskTool>().Select(t => t.TaskID).OrderBy(id => id));
         }
         Assert.Empty(Debug.errors);
+
+        TaskTool tool = GameObject.Find("TaskCon").GetComponentInChildren<TaskTool>();
+        tool.InitCoin(tool.transform);
+        Play.Seconds(0.4f);
+        tool.InitCoin(tool.transform);
+        Play.Seconds(2);
+        Assert.DoesNotContain(tool.transform.Cast<Transform>(), c => c.name.StartsWith("Coin") && c.gameObject.activeSelf);
     }
 
     [Fact]
