@@ -22,6 +22,10 @@ public class TeachongPanel : BaseUI,IDragHandler
         // opens on the event.
         EventCenter.AddListener(EventDefine.OpenTeachingPanel, ShowIpenTeachingPanel);
     }
+    private void OnDestroy()
+    {
+        EventCenter.RemoveListener(EventDefine.OpenTeachingPanel, ShowIpenTeachingPanel);
+    }
     void ShowIpenTeachingPanel()
     {
         gameObject.SetActive(true);
