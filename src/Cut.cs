@@ -230,6 +230,10 @@ public class Cut : MonoBehaviour
 
                     ps2.Simulate(0);
                     ps2.Play();
+                    MonoSingleton<TimeSvc>.Instance.AddTimeTask((int tid) =>
+                    {
+                        LHBaseMgr<LHPoolManager>.GetInstance().PushObject(ps2.gameObject.name, ps2.gameObject);
+                    }, 1.0f, PETimeUnit.Second, 1);
                 }
 
                 EventCenter.Broadcast(EventDefine.CuttedSlice);

@@ -31,10 +31,9 @@ public class StartPanel : MonoBehaviour
             if (prg == 1)
             {
                 loaded?.Invoke();
-
+                this.prgCB = null;
+                sceneAsync = null;
             }
-            this.prgCB = null;
-            sceneAsync = null;
         };
         
     }

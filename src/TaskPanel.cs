@@ -86,9 +86,9 @@ public class TaskPanel : BaseUI
         AwarkBtn.onClick.AddListener(OnAwarkBtn);
 
 
-        // New tasks are drawn only while the saved level is 1; otherwise the saved list is loaded.
-        // InitTask expects tds to hold at least three entries.
-        if (AssetsManager.ReadPlayerData().GameLevel == 1)
+        // New tasks are drawn only at level 1 with no saved list; otherwise the saved list is
+        // loaded. InitTask expects tds to hold at least three entries.
+        if (AssetsManager.ReadPlayerData().GameLevel == 1 && !System.IO.File.Exists(Application.persistentDataPath + "/" + "StreamingFile" + "/" + "TaskData.json.txt"))
         {
             //初次进任务界面，初始化随机数据
             tds = new List<TaskData>();
