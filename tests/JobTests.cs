@@ -187,10 +187,12 @@ public class JobTests
         Play.Click("KnifeSurvival/UnlockBtn");
         Assert.Single(AssetsManager.ReadShopData().Knifes2);
         Assert.Equal(0, Play.Coins);
-        Play.Shop(s => { foreach (int id in s.NoKnifes3.Skip(1).ToList()) s.AddKnifes3(id); });
         Play.Click("KnifeEpic/UnlockBtn");
-        Assert.Single(AssetsManager.ReadShopData().NoKnifes3);
-        Assert.True(Play.Shown("KnifeEpic/UnlockBtn") && Play.Shown("KnifeEpic/AdvBtn"));
+        Assert.Empty(AssetsManager.ReadShopData().Knifes3);
+        Play.Shop(s => { foreach (int id in s.NoKnifes2.Skip(1).ToList()) s.AddKnifes2(id); });
+        Play.Click("KnifeSurvival/UnlockBtn");
+        Assert.Single(AssetsManager.ReadShopData().NoKnifes2);
+        Assert.True(Play.Shown("KnifeSurvival/UnlockBtn") && Play.Shown("KnifeSurvival/AdvBtn"));
         Assert.Equal("金币不足！", Play.Text("Hint(Clone)/HintTxt"));
         Play.Seconds(1.6f);
         Assert.False(Play.Shown("Hint(Clone)"));
