@@ -204,7 +204,7 @@ public class ShopData
     #region 竹码杯商店
 
     /// <summary>
-    /// Bar and NoBar are totals rebuilt from groups 1–3 by RefreshfBars.
+    /// Bar and NoBar are totals rebuilt from groups 1–3 by RefreshBars.
     /// </summary>
     public List<int> Bar { get; set; }
 
@@ -217,7 +217,7 @@ public class ShopData
     public List<int> Bar3 { get; set; }
     public List<int> NoBar3 { get; set; }
 
-    public void RefreshfBars()
+    public void RefreshBars()
     {
         Bar = new List<int>();
         NoBar = new List<int>();
@@ -236,7 +236,7 @@ public class ShopData
     /// </summary>
     public void Refresh()
     {
-        RefreshfBars();
+        RefreshBars();
         AddKnifes();
 
     }
@@ -245,7 +245,7 @@ public class ShopData
 
         Bar1.Add(number);
         NoBar1.Remove(number);
-        RefreshfBars();
+        RefreshBars();
     }
 
     public void AddBars2(int number)
@@ -253,7 +253,7 @@ public class ShopData
 
         Bar2.Add(number);
         NoBar2.Remove(number);
-        RefreshfBars();
+        RefreshBars();
 
     }
 
@@ -262,7 +262,7 @@ public class ShopData
 
         Bar3.Add(number);
         NoBar3.Remove(number);
-        RefreshfBars();
+        RefreshBars();
     }
 
 
@@ -518,7 +518,7 @@ public class ShopData
         #endregion
 
         // Only the food totals are built here, which sets ToUnlockFood to 203; Knifes, NoKnifes,
-        // Bar and NoBar stay null until AddKnifes, RefreshfBars or Refresh runs.
+        // Bar and NoBar stay null until AddKnifes, RefreshBars or Refresh runs.
         RefreshFood();
     }
 }

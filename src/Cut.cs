@@ -94,9 +94,9 @@ public class Cut : MonoBehaviour
         GameObject knifeObj = Resources.Load<GameObject>("Knifes/" + knifeName);
         GameObject knife = Instantiate<GameObject>(knifeObj, transform, false);
         // 改变切片的碰撞中心点
-        Vector3 cetner = m_collider.center;
-        cetner.z = 0;
-        m_collider.center = cetner;
+        Vector3 center = m_collider.center;
+        center.z = 0;
+        m_collider.center = center;
     }
 
     /// <summary>
@@ -206,7 +206,7 @@ public class Cut : MonoBehaviour
 
                 ParticleSystem.MainModule psmain = ps.main;
                 Color targetcolor = Color.black;
-                Utils.partice_color.TryGetValue(other.transform.parent.name, out targetcolor);
+                Utils.particle_color.TryGetValue(other.transform.parent.name, out targetcolor);
                 psmain.startColor = targetcolor;
 
                 ps.Simulate(0);
@@ -225,7 +225,7 @@ public class Cut : MonoBehaviour
                     ParticleSystem ps2 = p2.GetComponent<ParticleSystem>();
 
                     Color targetcolor2 = Color.black;
-                    Utils.partice_color.TryGetValue(other.transform.parent.name, out targetcolor2);
+                    Utils.particle_color.TryGetValue(other.transform.parent.name, out targetcolor2);
                     ps2.gameObject.GetComponent<ParticleSystemRenderer>().material.SetColor("_Color", targetcolor2);
 
                     ps2.Simulate(0);

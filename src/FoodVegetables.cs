@@ -59,12 +59,12 @@ public class FoodVegetables : ShopGoods {
                 int gameLevel = GameRoot.Instance.GetPlayerData().GameLevel;
                 if (gameLevel < 3)
                 {
-                    Tools[i].mToUnlockGoods.SetPregress(0, "0/1");
+                    Tools[i].mToUnlockGoods.SetProgress(0, "0/1");
                 }
                 else
                 {
                     float value = (gameLevel - 2) % 10 / 10f;
-                    Tools[i].mToUnlockGoods.SetPregress(value, (gameLevel - 2) % 10 + "/10");
+                    Tools[i].mToUnlockGoods.SetProgress(value, (gameLevel - 2) % 10 + "/10");
                 }
             }
         }

@@ -58,7 +58,7 @@ public class GameTool : MonoBehaviour
             playerData.Knife = "knife" + KnifeID;
             ShopData sd = AssetsManager.ReadShopData();
             // The lists are refreshed first, so the Contains checks below see current ownership.
-            sd.RefreshfBars();
+            sd.RefreshBars();
             sd.AddKnifes();
             // The choice is saved and broadcast only for IDs under 200 that the player owns.
             // Otherwise only the in-memory Knife name changes.

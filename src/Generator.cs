@@ -224,8 +224,8 @@ public class Generator : MonoBehaviour
                 GameObject tranSfm = GameObject.Instantiate(isTao ? coinPrefab : tiaoPrefab);
                 if (!isTaoJinRe())
                 {
-                    // Utils.partice_color is looked up by the "(Clone)" names built above.
-                    tranSfm.GetComponentInChildren<MeshRenderer>().material.color = Utils.partice_color[cutName[i]];
+                    // Utils.particle_color is looked up by the "(Clone)" names built above.
+                    tranSfm.GetComponentInChildren<MeshRenderer>().material.color = Utils.particle_color[cutName[i]];
                 }
                 tranSfm.GetComponent<Transform>().position = new Vector3(boilerRoomTarget.position.x + Random.Range(-4f, 4f), boilerRoomTarget.position.y, boilerRoomTarget.position.z);
                 tranSfm.GetComponent<Transform>().forward = Random.insideUnitSphere;

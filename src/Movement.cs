@@ -4,23 +4,23 @@ public class Movement : MonoBehaviour
 {
     public float speed;
     private float preSpeed;
-    private float multpile;
+    private float multiple;
 
 
     void Start()
     {
-        multpile = 1f;
+        multiple = 1f;
     }
     private void Resume()
     {
-        multpile = 1f;
+        multiple = 1f;
     }
 
     public void Pause()
     {
         // A zero multiplier stops movement but keeps speed, so setting it back to 1 resumes at the
         // same rate.
-        multpile = 0f;
+        multiple = 0f;
     }
 
     public void SetSpeed(float speed)
@@ -35,6 +35,6 @@ public class Movement : MonoBehaviour
     {
         // At speed 5 and 60 fps the object moves about 0.083 units along z per frame; before Start
         // the multiplier is 0.
-        transform.position += new Vector3(0, 0, speed * Time.deltaTime*multpile);
+        transform.position += new Vector3(0, 0, speed * Time.deltaTime*multiple);
     }
 }

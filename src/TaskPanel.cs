@@ -220,11 +220,11 @@ public class TaskPanel : BaseUI
         }
         EventCenter.Broadcast(EventDefine.AddTotalCoin, 100);
     }
-    public void TaskFinish(bool isFinush)
+    public void TaskFinish(bool isFinish)
     {
 
-        Schedule.SetActive(!isFinush);
-        AwarkBtn.gameObject.SetActive(isFinush);
+        Schedule.SetActive(!isFinish);
+        AwarkBtn.gameObject.SetActive(isFinish);
         
     }
 

@@ -19,14 +19,14 @@ public class TeachingPanel : BaseUI,IDragHandler
     }
     public override void EventRegister()
     {
-        EventCenter.AddListener<bool>(EventDefine.OpenTeachingPanel, ShowIpenTeachingPanel);
+        EventCenter.AddListener<bool>(EventDefine.OpenTeachingPanel, ShowTeachingPanel);
     }
     private void OnDestroy()
     {
         // Pairs with EventRegister so a destroyed panel stops getting OpenTeachingPanel.
-        EventCenter.RemoveListener<bool>(EventDefine.OpenTeachingPanel, ShowIpenTeachingPanel);
+        EventCenter.RemoveListener<bool>(EventDefine.OpenTeachingPanel, ShowTeachingPanel);
     }
-    void ShowIpenTeachingPanel(bool isTrue)
+    void ShowTeachingPanel(bool isTrue)
     {
         Hide(isTrue);
     }

@@ -20,13 +20,13 @@ public class TeachongPanel : BaseUI,IDragHandler
     {
         // This listener takes no argument, unlike TeachingPanel's bool one, so this panel always
         // opens on the event.
-        EventCenter.AddListener(EventDefine.OpenTeachingPanel, ShowIpenTeachingPanel);
+        EventCenter.AddListener(EventDefine.OpenTeachingPanel, ShowTeachingPanel);
     }
     private void OnDestroy()
     {
-        EventCenter.RemoveListener(EventDefine.OpenTeachingPanel, ShowIpenTeachingPanel);
+        EventCenter.RemoveListener(EventDefine.OpenTeachingPanel, ShowTeachingPanel);
     }
-    void ShowIpenTeachingPanel()
+    void ShowTeachingPanel()
     {
         gameObject.SetActive(true);
     }

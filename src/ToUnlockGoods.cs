@@ -42,7 +42,7 @@ public class ToUnlockGoods : MonoBehaviour
          GoodsSpr.sprite = Resources.Load<Sprite>("FoodSpr/food"+number);
 
     }
-    public void SetPregress(float curprogress, string txt)
+    public void SetProgress(float curprogress, string txt)
     {
         // Init runs again so this works even if called before Awake.
         Init();

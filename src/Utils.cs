@@ -18,7 +18,7 @@ public class Utils
     /// must match the spawned object's name exactly. Keys must stay unique, because a duplicate
     /// makes Add throw while this static field initializes.
     /// </summary>
-    public static Dictionary<string, Color> partice_color = new Dictionary<string, Color>()
+    public static Dictionary<string, Color> particle_color = new Dictionary<string, Color>()
     {
         {"food210(Clone)",new Color(0.88627452f, 0.35686275f,0.14117648f) },
         {"food211(Clone)",new Color(0.80784315f, 0.53333336f,0.20784314f) },

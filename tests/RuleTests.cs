@@ -183,7 +183,7 @@ public class RuleTests
         Play.Boot();
         Play.PlayUntil(() => GameRoot.Instance.curScore > 0);
         Slice cut = GameObject.Find("Ground").GetComponentsInChildren<Slice>().First(s => s.isCutted);
-        Color colour = Utils.partice_color[cut.transform.parent.name];
+        Color colour = Utils.particle_color[cut.transform.parent.name];
         Assert.Equal(colour, GameObject.Find("Prefabs/GreenBloodSplatWide").GetComponent<ParticleSystem>().main.startColor);
 
         Play.Save(p => p.Knife = "knife100");
