@@ -38,7 +38,7 @@ public class BarEpic : ShopGoods
     {
         sd = AssetsManager.ReadShopData();
         //看到底有没有1000金币，没有的话提示
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheBar)
         {
             MonoSingleton<HintLogUtil>.Instance.OpenHintBox("金币不足！");
             return;
@@ -61,7 +61,7 @@ public class BarEpic : ShopGoods
                 // again sees the new bar.
                 AssetsManager.SaveShopData(sd);
                 EventCenter.Broadcast(EventDefine.ChangeKnife);
-                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -(1000));
+                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheBar);
                 return;
             }
         }

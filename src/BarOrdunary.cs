@@ -45,7 +45,7 @@ public class BarOrdunary : ShopGoods {
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheBar)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
@@ -72,7 +72,7 @@ public class BarOrdunary : ShopGoods {
                 sd.AddBars1(Tools[i].KnifeID);
                 AssetsManager.SaveShopData(sd);
                 EventCenter.Broadcast(EventDefine.ChangeKnife);
-                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -1000);
+                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheBar);
                 return;
             }
         }

@@ -44,7 +44,7 @@ public class BarRare : ShopGoods
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheBar)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
@@ -70,7 +70,7 @@ public class BarRare : ShopGoods
                 sd.AddBars2(Tools[i].KnifeID);
                 AssetsManager.SaveShopData(sd);
                 EventCenter.Broadcast(EventDefine.ChangeKnife);
-                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -1000);
+                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheBar);
                 return;
             }
         }

@@ -73,7 +73,7 @@ public class FoodPizza : ShopGoods
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (AssetsManager.ReadPlayerData().Golds < 500)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheFood)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
@@ -95,7 +95,7 @@ public class FoodPizza : ShopGoods
                 Tools[i].InitFood();
                 sd.AddFood3(Tools[i].FoodID);
                 AssetsManager.SaveShopData(sd);
-                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -500);
+                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheFood);
                 return;
             }
         }

@@ -72,7 +72,7 @@ public class FoodVegetables : ShopGoods {
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (AssetsManager.ReadPlayerData().Golds < 500)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheFood)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
@@ -94,7 +94,7 @@ public class FoodVegetables : ShopGoods {
                 Tools[i].InitFood();
                 sd.AddFood1(Tools[i].FoodID);
                 AssetsManager.SaveShopData(sd);
-                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -500);
+                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheFood);
                 return;
             }
         }

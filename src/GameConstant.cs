@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Generator and BarEpic write 5 and 1000 out directly, so editing these values alone changes
-/// neither.
+/// The shop pages' prices, the task panel's trophy award and Generator's gold-rush period. The
+/// unlock buttons' texts spell the prices out on their own.
 /// </summary>
 public class GameConstant
 {

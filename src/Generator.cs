@@ -98,7 +98,7 @@ public class Generator : MonoBehaviour
     /// </summary>
     bool isTaoJinRe()
     {
-        return (AssetsManager.ReadPlayerData().GameLevel % 5 == 0);
+        return (AssetsManager.ReadPlayerData().GameLevel % GameConstant.TaoJinReZhouQi == 0);
     }
 
     List<int> GetRandomFoods()
@@ -237,7 +237,7 @@ public class Generator : MonoBehaviour
             {
                 EventCenter.Broadcast<bool>(EventDefine.OpenGoldPanel, true);
                 EventCenter.Broadcast<bool>(EventDefine.OpenGameingPanel, false);
-                if (AssetsManager.ReadPlayerData().GameLevel % 5 == 0)
+                if (AssetsManager.ReadPlayerData().GameLevel % GameConstant.TaoJinReZhouQi == 0)
                 {
                     EventCenter.Broadcast(EventDefine.OpenGoldRushPanel);
                 }
@@ -293,7 +293,7 @@ public class Generator : MonoBehaviour
             {
                 EventCenter.Broadcast<bool>(EventDefine.OpenGoldPanel, true);
                 EventCenter.Broadcast<bool>(EventDefine.OpenGameingPanel, false);
-                if (AssetsManager.ReadPlayerData().GameLevel % 5 == 0)
+                if (AssetsManager.ReadPlayerData().GameLevel % GameConstant.TaoJinReZhouQi == 0)
                 {
                     EventCenter.Broadcast(EventDefine.OpenGoldRushPanel);
                 }

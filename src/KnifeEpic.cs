@@ -41,7 +41,7 @@ public class KnifeEpic : ShopGoods {
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheKnife)
         {
             HintLogUtil.Instance.OpenHintBox("金币不足！");
             return;
@@ -65,7 +65,7 @@ public class KnifeEpic : ShopGoods {
                 sd.AddKnifes3(Tools[i].KnifeID);
                 AssetsManager.SaveShopData(sd);
                 EventCenter.Broadcast(EventDefine.ChangeKnife);
-                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -1000);
+                EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheKnife);
                 return;
             }
         }

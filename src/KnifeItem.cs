@@ -30,7 +30,7 @@ public class KnifeItem :MonoBehaviour
             return;
         }
         // The 1000 coins are broadcast as spent before any tool is chosen.
-        EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -1000);
+        EventCenter.Broadcast<int>(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheKnife);
         List<GameTool> thisTools = new List<GameTool>();
 
         if (thisTools.Count>=1)

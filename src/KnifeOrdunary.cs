@@ -50,7 +50,7 @@ public class KnifeOrdunary : ShopGoods
     {
         sd = AssetsManager.ReadShopData();
 
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheKnife)
         {
             //金币不足提示框
             MonoSingleton<HintLogUtil>.Instance.OpenHintBox("金币不足！");
@@ -77,7 +77,7 @@ public class KnifeOrdunary : ShopGoods
                     sd.AddKnifes1(Tools[j].KnifeID);
                     AssetsManager.SaveShopData(sd);
                     EventCenter.Broadcast(EventDefine.ChangeKnife);
-                    EventCenter.Broadcast(EventDefine.AddTotalCoin, -1000);
+                    EventCenter.Broadcast(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheKnife);
                     // Returning after the first match keeps it to one knife and one charge per
                     // click.
                     return;

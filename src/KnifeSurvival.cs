@@ -52,7 +52,7 @@ public class KnifeSurvival : ShopGoods
     public override void OnUnlockBtnClick()
     {
         sd = AssetsManager.ReadShopData();
-        if (AssetsManager.ReadPlayerData().Golds < 1000)
+        if (AssetsManager.ReadPlayerData().Golds < GameConstant.NumberOfGoldToUnlockTheKnife)
         {
             //金币不足提示框
             MonoSingleton<HintLogUtil>.Instance.OpenHintBox("金币不足！");
@@ -79,7 +79,7 @@ public class KnifeSurvival : ShopGoods
                     sd.AddKnifes2(Tools[j].KnifeID);
                     AssetsManager.SaveShopData(sd);
                     EventCenter.Broadcast(EventDefine.ChangeKnife);
-                    EventCenter.Broadcast(EventDefine.AddTotalCoin, -1000);
+                    EventCenter.Broadcast(EventDefine.AddTotalCoin, -GameConstant.NumberOfGoldToUnlockTheKnife);
                     return;
                 }
 

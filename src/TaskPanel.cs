@@ -218,7 +218,7 @@ public class TaskPanel : BaseUI
         {
             accomplishes[i].HideAcc(false);
         }
-        EventCenter.Broadcast(EventDefine.AddTotalCoin, 100);
+        EventCenter.Broadcast(EventDefine.AddTotalCoin, GameConstant.TaskFinishAwark);
     }
     public void TaskFinish(bool isFinish)
     {
