@@ -178,7 +178,7 @@ public class AssetsManager : ScriptableObject
 
         for (int i = 0; i < levelJson.Count; i++)
         {
-            leveldata.slicable_name.Add((string)(levelJson[i]));
+            leveldata.slicable_name.Add((string)levelJson[i]);
         }
 
         return leveldata;
@@ -199,7 +199,7 @@ public class AssetsManager : ScriptableObject
             data.TaskTotal = (int)json[i]["TaskTotal"];
             // The config key is TaskAward, but it is stored in the field TaskAwark.
             data.TaskAwark = (int)json[i]["TaskAward"];
-            data.TaskDetails = (json[i]["TaskDetails"]).ToString();
+            data.TaskDetails = json[i]["TaskDetails"].ToString();
             tasklist.Add(data);
         }
         return tasklist;
@@ -224,7 +224,7 @@ public class AssetsManager : ScriptableObject
             data.TaskTotal = (int)j["TaskTotal"];
             data.TaskAward = (int)j["TaskAward"];
             data.CurFinish = (int)j["CurFinish"];
-            data.TaskDetails = (j["TaskDetails"]).ToString();
+            data.TaskDetails = j["TaskDetails"].ToString();
             alldata.Add(data);
         }
         return alldata;

@@ -92,7 +92,7 @@ public class Cut : MonoBehaviour
         string knifeName = MonoSingleton<GameRoot>.Instance.GetPlayerData().Knife;
         knifeType = System.Convert.ToInt32(knifeName.Substring(5)) / 100;
         GameObject knifeObj = Resources.Load<GameObject>("Knifes/" + knifeName);
-        GameObject knife = Instantiate<GameObject>(knifeObj, transform, false);
+        Instantiate(knifeObj, transform, false);
         // 改变切片的碰撞中心点
         Vector3 center = m_collider.center;
         center.z = 0;

@@ -159,7 +159,7 @@ public class Generator : MonoBehaviour
         curGenCount = 0;
         curBoardInterval = 0;
 
-        float smx = this.gameObject.transform.position.z;
+        float smx = transform.position.z;
 
         // Thirteen items (this one plus twelve) are laid out up front. Each sits further along -z
         // by both half-depths plus a random gap.
@@ -209,15 +209,13 @@ public class Generator : MonoBehaviour
         List<string> cutName = new List<string>();//存取当前生成的食物名称
         foreach (GameObject i in cutThingsPfb)
         {
-            string tempName = i.name;
-            string foodName = tempName + "(Clone)";
-            cutName.Add(foodName);
+            cutName.Add(i.name + "(Clone)");
         }
         bool isTao = isTaoJinRe();
         // Gold rounds run 100 passes and others 40. Each pass spawns one object per food with a
         // 0.02 s wait between them.
         int LoopTime = isTao ? 100 : 40;
-        for (int num = LoopTime, j = 0; j < num; j++)
+        for (int j = 0; j < LoopTime; j++)
         {
             for (int i = 0; i < cutThingsPfb.Length; i++)
             {
@@ -271,7 +269,7 @@ public class Generator : MonoBehaviour
         bool isTao = isTaoJinRe();
         // Gold rounds run 100 passes and others 20.
         int LoopTime = isTao ? 100 : 20;
-        for (int num = LoopTime, j = 0; j < num; j++)
+        for (int j = 0; j < LoopTime; j++)
         {
             for (int i = 0; i < cutThingsPfb.Length; i++)
             {
@@ -329,8 +327,7 @@ public class Generator : MonoBehaviour
                 gi.type = 1;
                 // About 30% of boards use index 1 and the rest index 0, so boardsPfb needs at
                 // least two entries.
-                int index1 = UnityEngine.Random.Range(0, 1f) > 0.7 ? 1 : 0;
-                gi.index = index1;
+                gi.index = UnityEngine.Random.Range(0, 1f) > 0.7 ? 1 : 0;
                 //底盘大小不统一，导致后面的高度无法调整
                 curExtentsZ = boardsPfb[gi.index].GetComponent<MeshRenderer>().bounds.extents.z;
             }

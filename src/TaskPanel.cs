@@ -183,7 +183,7 @@ public class TaskPanel : BaseUI
         {
             TaskTool taskTool = LeanPool.Spawn(AssetsManager.GetAssets().Task, TaskCon, false).GetComponent<TaskTool>();
             // A zero TaskTotal would give infinity or NaN for this ratio.
-            taskTool.SetTask(tds[i].TaskID, tds[i].TaskDetails, (float)tds[i].CurFinish/(float)tds[i].TaskTotal, tds[i].TaskAward.ToString());
+            taskTool.SetTask(tds[i].TaskID, tds[i].TaskDetails, (float)tds[i].CurFinish/tds[i].TaskTotal, tds[i].TaskAward.ToString());
             TasksPre.Add(taskTool);
         }
         UpdateTask();
@@ -198,7 +198,7 @@ public class TaskPanel : BaseUI
                 if (TasksPre[i].TaskID== tds[j].TaskID)
                 {
                     // Overshoot is clamped, so 12 done out of 10 shows a full bar.
-                    float pro= (float)tds[j].CurFinish / (float)tds[j].TaskTotal;
+                    float pro= (float)tds[j].CurFinish / tds[j].TaskTotal;
                     if (pro>1)
                     {
                         pro =  1;

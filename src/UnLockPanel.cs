@@ -10,14 +10,14 @@ public class UnLockPanel : BaseUI
     {
         base.Init();
 
-        ReturnBtn = base.transform.Find("ReturnBtn").GetComponent<Button>();
+        ReturnBtn = transform.Find("ReturnBtn").GetComponent<Button>();
 
         ReturnBtn.onClick.AddListener(() =>
         {
             OnReturnBtnClick();
         });
         // The path is relative to this panel: child Award, then its child UnLockImg.
-        UnLockImg = base.transform.Find("Award/UnLockImg").GetComponent<Image>();
+        UnLockImg = transform.Find("Award/UnLockImg").GetComponent<Image>();
     }
     void OnReturnBtnClick()
     {

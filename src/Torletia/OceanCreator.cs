@@ -89,13 +89,11 @@ namespace Torletia
             // at 10922 cells.
             for (int i = 0; i < mesh.triangles.Length; i++)
             {
-                int v = i;
-
-                vertices[v] = mesh.vertices[mesh.triangles[v]];
-                uvs[v] = mesh.uv[mesh.triangles[v]];
-                colors[v] = mesh.colors[mesh.triangles[v]];
-                normals[v] = mesh.normals[mesh.triangles[v]];
-                triangles[v] = v;
+                vertices[i] = mesh.vertices[mesh.triangles[i]];
+                uvs[i] = mesh.uv[mesh.triangles[i]];
+                colors[i] = mesh.colors[mesh.triangles[i]];
+                normals[i] = mesh.normals[mesh.triangles[i]];
+                triangles[i] = i;
             }
             // Vertices go in before triangles, whose new indices reach 5399.
             mesh.vertices = vertices;
