@@ -9,14 +9,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job (the job list in ../shared/PLAN.md), through the game as the start joins it.</summary>
+/// <summary>One test a job, through the game as the start joins it.</summary>
 public class JobTests
 {
     static readonly string[] Panels = { "GoldPanel", "ShopPanel", "TaskPanel", "SuccPanel", "UnLockPanel", "TeachingPanel", "StandGamingPanel", "ShowLosePanel", "ChestPanel", "GoldRushPanel", "AwarkPanel", "StartPanel" };
     static readonly string[] LevelEnds = { "SuccPanel", "ChestPanel", "GoldRushPanel" };
 
     [Fact]
-    public void J01_Start_WakesTheServices_HidesThePanels_OpensTheMenu_AndLaysOutFoods()
+    public void Start_WakesTheServices_HidesThePanels_OpensTheMenu_AndLaysOutFoods()
     {
         Play.Boot();
         Assert.Same(GameObject.Find("GameRoot").GetComponent<AdvertisementManager>(), AdvertisementManager.instance);
@@ -27,7 +27,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J02_Play_CutsSlicesForEightPointsEach_UntilThePillowWins()
+    public void Play_CutsSlicesForEightPointsEach_UntilThePillowWins()
     {
         Play.Boot();
         var generator = Object.FindObjectOfType<Generator>();
@@ -40,7 +40,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J03_Lose_AMetalBoardStopsTheGame_AndRetryReloadsTheMenu()
+    public void Lose_AMetalBoardStopsTheGame_AndRetryReloadsTheMenu()
     {
         Play.Boot();
         var generator = Object.FindObjectOfType<Generator>();
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J04_Success_ScoresRaisesTheLevel_PaysTen_ResetsToTheMenu_AndUnlocksAFood()
+    public void Success_ScoresRaisesTheLevel_PaysTen_ResetsToTheMenu_AndUnlocksAFood()
     {
         Play.Boot();
         Play.Save(p => p.GameLevel = 2);
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J05_PrizeTrackAward_TheThirdPrizeOpensTheAward_WhichPaysAndGoesToTheMenu()
+    public void PrizeTrackAward_TheThirdPrizeOpensTheAward_WhichPaysAndGoesToTheMenu()
     {
         Play.Boot();
         Player.Press(1);
@@ -113,7 +113,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J06_Chest_ABoxOpensAfterOneAndAHalfSeconds_WithItsAward_ThenSuccess()
+    public void Chest_ABoxOpensAfterOneAndAHalfSeconds_WithItsAward_ThenSuccess()
     {
         Play.Boot();
         EventCenter.Broadcast(EventDefine.OpenChestPanel);
@@ -132,7 +132,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J07_GoldRush_EveryFifthLevelCarriesGoldOnly_SpraysCoins_AndPaysTheScore()
+    public void GoldRush_EveryFifthLevelCarriesGoldOnly_SpraysCoins_AndPaysTheScore()
     {
         string dir = Play.Boot();
         Play.Save(p => p.GameLevel = 5);
@@ -152,7 +152,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J08_Shop_OpensWithCoins_TabsSwitchTheView_AndLocksRefreshOnOpen()
+    public void Shop_OpensWithCoins_TabsSwitchTheView_AndLocksRefreshOnOpen()
     {
         Play.Boot();
         Play.Click("ShopBtn");
@@ -174,7 +174,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J09_UnlockWithCoins_ARandomLockedKnifeForAThousand_ThenTooFewCoins()
+    public void UnlockWithCoins_ARandomLockedKnifeForAThousand_ThenTooFewCoins()
     {
         Play.Boot();
         Play.Click("ShopBtn");
@@ -199,7 +199,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_PaidKnife_BillingAnswersUnpaid_OnlyACompletedPurchaseUnlocks()
+    public void PaidKnife_BillingAnswersUnpaid_OnlyACompletedPurchaseUnlocks()
     {
         Play.Boot();
         Play.Click("ShopBtn");
@@ -216,7 +216,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_AdReward_TheAdButtonPaysThreeHundredWhenTheVideoCompletes()
+    public void AdReward_TheAdButtonPaysThreeHundredWhenTheVideoCompletes()
     {
         Play.Boot();
         Play.Click("ShopBtn");
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_ChooseAGrater_SavesIt_AndThePlaySceneLoadsItsModel()
+    public void ChooseAGrater_SavesIt_AndThePlaySceneLoadsItsModel()
     {
         Play.Boot();
         Play.Shop(s => s.AddBars1(100));
@@ -247,7 +247,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_FoodUnlockProgress_ZeroOfOneBelowLevelThree_ThenCountsInTens()
+    public void FoodUnlockProgress_ZeroOfOneBelowLevelThree_ThenCountsInTens()
     {
         Play.Boot();
         Play.Click("ShopBtn");
@@ -263,7 +263,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_Tasks_AFullTaskIsClaimed_AFreshOneTakesItsSlot_AndSevenTrophiesPay()
+    public void Tasks_AFullTaskIsClaimed_AFreshOneTakesItsSlot_AndSevenTrophiesPay()
     {
         string dir = Play.Boot();
         Assert.Equal(3, AssetsManager.GetTaskDatas().Select(t => t.TaskID).Distinct().Count());
@@ -292,7 +292,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_TeachingPanel_OpensAndClosesWithItsButton_AndWithADrag()
+    public void TeachingPanel_OpensAndClosesWithItsButton_AndWithADrag()
     {
         Play.Boot();
         Play.Click("TeachBtn");
@@ -307,7 +307,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_StandGamingPanel_ShowsAndHidesOnItsEvent()
+    public void StandGamingPanel_ShowsAndHidesOnItsEvent()
     {
         Play.Boot();
         EventCenter.Broadcast(EventDefine.OpenStandGamingPanel, true);
@@ -317,7 +317,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_ShopData_FirstRunDefaults_AndRoundTrip()
+    public void ShopData_FirstRunDefaults_AndRoundTrip()
     {
         string dir = Play.FreshSaves();
 
@@ -335,7 +335,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J18_SDKManager_StoresTheNameId_AndWatchAdsPaysThreeHundredWithFlyingCoins()
+    public void SDKManager_StoresTheNameId_AndWatchAdsPaysThreeHundredWithFlyingCoins()
     {
         Play.Boot();
         GameObject root = GameObject.Find("GameRoot");
@@ -352,7 +352,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J19_Ads_ShownByAChanceInTenths_AndEachKindReachesTheBridge()
+    public void Ads_ShownByAChanceInTenths_AndEachKindReachesTheBridge()
     {
         AdBridge.shown.Clear();
         MyAdvertisementManager.OnShowInnerAds(0);
@@ -372,7 +372,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J20_Vibration_OnlyWhenShakeIsOn()
+    public void Vibration_OnlyWhenShakeIsOn()
     {
         Play.Boot();
         GameObject knife = Object.FindObjectOfType<Cut>().gameObject;
@@ -385,7 +385,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J21_Audio_PlaysOnItsChannel_AndStopAudioSetsBothVolumes()
+    public void Audio_PlaysOnItsChannel_AndStopAudioSetsBothVolumes()
     {
         Play.Boot();
         var clips = AssetsManager.GetAssets();
@@ -400,7 +400,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J22_Pool_HandsBackPushedObjectsByName_AndCleanForgetsThem()
+    public void Pool_HandsBackPushedObjectsByName_AndCleanForgetsThem()
     {
         Play.Boot();
         var pool = LHBaseMgr<LHPoolManager>.GetInstance();
@@ -419,7 +419,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J23_Ocean_IsTheUnweldedThirtyByThirtyPlane_FacingUp()
+    public void Ocean_IsTheUnweldedThirtyByThirtyPlane_FacingUp()
     {
         Mesh ocean = Torletia.OceanCreator.createOcean();
         Assert.Equal(5400, ocean.vertices.Length);
@@ -429,7 +429,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J24_CursorFollower_PutsItsObjectUnderTheMouse()
+    public void CursorFollower_PutsItsObjectUnderTheMouse()
     {
         Play.Boot();
         var follower = new GameObject("Follower").AddComponent<Test>();
@@ -442,7 +442,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J25_HintBox_ShowsTheMessage_ThenGoesAway()
+    public void HintBox_ShowsTheMessage_ThenGoesAway()
     {
         Play.Boot();
         HintLogUtil.Instance.OpenHintBox("金币不足！");
