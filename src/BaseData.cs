@@ -140,7 +140,7 @@ public class ShopData
     public List<int> NoKnifes5 { get; set; }
 
 
-    public void AddKnifes()
+    public void RefreshKnifes()
     {
         // New lists replace the old totals, so the groups are their only source and repeated calls
         // never double up.
@@ -167,35 +167,35 @@ public class ShopData
     {
         Knifes1.Add(number);
         NoKnifes1.Remove(number);
-        AddKnifes();
+        RefreshKnifes();
 
     }
     public void AddKnifes2(int number)
     {
         Knifes2.Add(number);
         NoKnifes2.Remove(number);
-        AddKnifes();
+        RefreshKnifes();
 
     }
     public void AddKnifes3(int number)
     {
         Knifes3.Add(number);
         NoKnifes3.Remove(number);
-        AddKnifes();
+        RefreshKnifes();
 
     }
     public void AddKnifes4(int number)
     {
         Knifes4.Add(number);
         NoKnifes4.Remove(number);
-        AddKnifes();
+        RefreshKnifes();
 
     }
     public void AddKnifes5(int number)
     {
         Knifes5.Add(number);
         NoKnifes5.Remove(number);
-        AddKnifes();
+        RefreshKnifes();
 
     }
 
@@ -237,7 +237,7 @@ public class ShopData
     public void Refresh()
     {
         RefreshBars();
-        AddKnifes();
+        RefreshKnifes();
 
     }
     public void AddBars1(int number)
@@ -372,13 +372,13 @@ public class ShopData
         NoScenes.AddRange(NoScenes2);
 
     }
-    public void RefreshScenes1(int number)
+    public void AddScenes1(int number)
     {
         Scenes1.Add(number);
         NoScenes1.Remove(number);
 
     }
-    public void RefreshScenes2(int number)
+    public void AddScenes2(int number)
     {
         Scenes2.Add(number);
         NoScenes2.Remove(number);
@@ -518,7 +518,7 @@ public class ShopData
         #endregion
 
         // Only the food totals are built here, which sets ToUnlockFood to 203; Knifes, NoKnifes,
-        // Bar and NoBar stay null until AddKnifes, RefreshBars or Refresh runs.
+        // Bar and NoBar stay null until RefreshKnifes, RefreshBars or Refresh runs.
         RefreshFood();
     }
 }

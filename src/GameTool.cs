@@ -59,7 +59,7 @@ public class GameTool : MonoBehaviour
             ShopData sd = AssetsManager.ReadShopData();
             // The lists are refreshed first, so the Contains checks below see current ownership.
             sd.RefreshBars();
-            sd.AddKnifes();
+            sd.RefreshKnifes();
             // The choice is saved and broadcast only for IDs under 200 that the player owns.
             // Otherwise only the in-memory Knife name changes.
             if (KnifeID < 200)

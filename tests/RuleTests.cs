@@ -33,7 +33,7 @@ public class RuleTests
         Assert.Empty(shop.NoFood);
         Assert.Equal(232, shop.ToUnlockFood);
 
-        shop.RefreshScenes2(301);
+        shop.AddScenes2(301);
         shop.RefreshScenes(0);
         Assert.Equal(new[] { 300, 301 }, shop.Scenes);
     }
