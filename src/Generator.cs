@@ -219,14 +219,14 @@ public class Generator : MonoBehaviour
         {
             for (int i = 0; i < cutThingsPfb.Length; i++)
             {
-                GameObject tranSfm = GameObject.Instantiate(isTao ? coinPrefab : tiaoPrefab);
+                GameObject newthing = GameObject.Instantiate(isTao ? coinPrefab : tiaoPrefab);
                 if (!isTaoJinRe())
                 {
                     // Utils.particle_color is looked up by the "(Clone)" names built above.
-                    tranSfm.GetComponentInChildren<MeshRenderer>().material.color = Utils.particle_color[cutName[i]];
+                    newthing.GetComponentInChildren<MeshRenderer>().material.color = Utils.particle_color[cutName[i]];
                 }
-                tranSfm.GetComponent<Transform>().position = new Vector3(boilerRoomTarget.position.x + Random.Range(-4f, 4f), boilerRoomTarget.position.y, boilerRoomTarget.position.z);
-                tranSfm.GetComponent<Transform>().forward = Random.insideUnitSphere;
+                newthing.GetComponent<Transform>().position = new Vector3(boilerRoomTarget.position.x + Random.Range(-4f, 4f), boilerRoomTarget.position.y, boilerRoomTarget.position.z);
+                newthing.GetComponent<Transform>().forward = Random.insideUnitSphere;
                 yield return wait;
             }
             // Fires once, after 11 passes. With three foods that is 11 × 3 × 0.02 = 0.66 s; a gold

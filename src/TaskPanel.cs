@@ -126,7 +126,7 @@ public class TaskPanel : BaseUI
         }
         else
         {
-            TaskConfig taskConfig = GetTaskConfigList();
+            TaskConfig taskConfig = GetRandomTaskConfig();
             TaskData td1 = new TaskData(taskConfig.id, taskConfig.TaskTotal, 0, taskConfig.TaskAwark, taskConfig.TaskDetails);
             td = RandTD(td1);
         }
@@ -265,7 +265,7 @@ public class TaskPanel : BaseUI
         }
 
         //纠正结果+刷新数据
-        TaskConfig taskConfig = GetTaskConfigList();
+        TaskConfig taskConfig = GetRandomTaskConfig();
         TaskData taskData = new TaskData(taskConfig.id, taskConfig.TaskTotal, 0, taskConfig.TaskAwark, taskConfig.TaskDetails);
         taskData = RandTD(taskData);
         SaveTaskList(tds);
@@ -364,7 +364,7 @@ public class TaskPanel : BaseUI
     {
         AssetsManager.SaveTaskDatas(tasks);
     }
-    private TaskConfig GetTaskConfigList()
+    private TaskConfig GetRandomTaskConfig()
     {
         List<TaskConfig> taskconfigs = AssetsManager.GetTaskList();
         int rand = UnityEngine.Random.Range(0, taskconfigs.Count);
@@ -375,7 +375,7 @@ public class TaskPanel : BaseUI
         List<TaskConfig> taskconfigs = new List<TaskConfig>();
         for (int i = 0; i < count; i++)
         {
-            taskconfigs.Add(GetTaskConfigList());
+            taskconfigs.Add(GetRandomTaskConfig());
         }
         return taskconfigs;
     }
