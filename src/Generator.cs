@@ -220,7 +220,7 @@ public class Generator : MonoBehaviour
             for (int i = 0; i < cutThingsPfb.Length; i++)
             {
                 GameObject newthing = GameObject.Instantiate(isTao ? coinPrefab : tiaoPrefab);
-                if (!isTaoJinRe())
+                if (!isTao)
                 {
                     // Utils.particle_color is looked up by the "(Clone)" names built above.
                     newthing.GetComponentInChildren<MeshRenderer>().material.color = Utils.particle_color[cutName[i]];
@@ -235,7 +235,7 @@ public class Generator : MonoBehaviour
             {
                 EventCenter.Broadcast<bool>(EventDefine.OpenGoldPanel, true);
                 EventCenter.Broadcast<bool>(EventDefine.OpenGameingPanel, false);
-                if (AssetsManager.ReadPlayerData().GameLevel % GameConstant.TaoJinReZhouQi == 0)
+                if (isTao)
                 {
                     EventCenter.Broadcast(EventDefine.OpenGoldRushPanel);
                 }
@@ -291,7 +291,7 @@ public class Generator : MonoBehaviour
             {
                 EventCenter.Broadcast<bool>(EventDefine.OpenGoldPanel, true);
                 EventCenter.Broadcast<bool>(EventDefine.OpenGameingPanel, false);
-                if (AssetsManager.ReadPlayerData().GameLevel % GameConstant.TaoJinReZhouQi == 0)
+                if (isTao)
                 {
                     EventCenter.Broadcast(EventDefine.OpenGoldRushPanel);
                 }
